@@ -1,0 +1,63 @@
+using UnityEngine;
+
+public class PPSh41SoundController : MonoBehaviour {
+
+	public  AudioClip Shoot;
+    
+
+    private AudioSource gunAudio;
+    public AudioClip clipin;
+    public AudioClip clipout;
+    public AudioClip boltpull;
+    
+	// Use this for initialization
+	void Awake () {
+        gunAudio = gameObject.AddComponent("AudioSource") as AudioSource;
+		gunAudio.loop = false;
+		gunAudio.playOnAwake = false;
+		gunAudio.clip = Shoot;
+		gunAudio.volume = 1;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+			
+	}
+	
+	public void ShootSound ()
+	{	
+		if(!GameData.isSound)return;
+		gunAudio.clip = Shoot;
+		gunAudio.Play();
+		
+	}
+	
+    public void ClipSound()
+    {
+        Invoke("ClipOutSound",0.1f);
+    }
+	public void ClipOutSound()
+	{
+		if(!GameData.isSound)return;	
+		gunAudio.clip = clipout;
+		gunAudio.Play();
+		Invoke("ClipInSound",1.5f);
+	}
+  	public void ClipInSound()
+    {
+        if(!GameData.isSound)return;	
+		gunAudio.clip = clipin;
+		gunAudio.Play();
+        Invoke("BoltpullSound2",0.7f);  
+    }	
+	public void BoltpullSound()
+	{
+		Invoke("BoltpullSound2",0.5f);	
+	}
+	public  void BoltpullSound2()
+	{
+		if(!GameData.isSound)return;	
+		gunAudio.clip = boltpull;
+		gunAudio.Play();
+	}
+}
