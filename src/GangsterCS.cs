@@ -676,10 +676,7 @@ public class GangsterCS : MonoBehaviour
 		}
 		prePlayAnimName = string.Empty + gReload;
 		
-		if(gReload != RELOADCS.stand_reload)
-		{
-			SendMessage("playAnimByName",string.Empty + gReload,SendMessageOptions.DontRequireReceiver);
-		}
+		SendMessage("playAnimByName",string.Empty + gReload,SendMessageOptions.DontRequireReceiver);
 	}
 	
 	void PlayDie2()

@@ -103,10 +103,16 @@ public class FingerEvent : MonoBehaviour
     void OnEnable()
     {
         Debug.Log("Registering finger gesture events from C# script");
+        FingerGestures.OnFingerMoveBegin += FingerGestures_OnFingerMoveBegin;
+        FingerGestures.OnFingerMove += FingerGestures_OnFingerMove;
+        FingerGestures.OnFingerMoveEnd += FingerGestures_OnFingerMoveEnd;
     }
 
     void OnDisable()
     {
+        FingerGestures.OnFingerMoveBegin -= FingerGestures_OnFingerMoveBegin;
+        FingerGestures.OnFingerMove -= FingerGestures_OnFingerMove;
+        FingerGestures.OnFingerMoveEnd -= FingerGestures_OnFingerMoveEnd;
     }
 
     void FingerGestures_OnFingerMoveBegin(int fingerIndex, Vector2 fingerPos)
@@ -148,7 +154,7 @@ public class FingerEvent : MonoBehaviour
 
     void FingerGestures_OnFingerMove(DragGesture gesture)
     {
-		if (!GameSniper.playerController|| GameData.gameState != GameStateZB.play) {
+		if (!GameSniper.playerController|| GameData.gameState != GameState.GAMEPLAY) {
 			return;
 		}
 		

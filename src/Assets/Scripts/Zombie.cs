@@ -1,5 +1,39 @@
 using UnityEngine;
 
+public enum ZombieState
+{
+	Idle = 0, Fighting, Die, ReadyFight, Hide, FindingPlayer, RandomWalk
+}
+
+public enum IDLEZB
+{
+	None, idle
+}
+public enum FIGHTINGZB
+{
+	None, attack
+}
+public enum DIEZB
+{
+	None, death, death1, death2
+}
+public enum READYFIGHTZB
+{
+	None, idle
+}
+public enum HIDEZB
+{
+	None, run, walk
+}
+public enum FINDINGPLAYERZB
+{
+	None, run, walk
+}
+public enum RANDOMWALKZB
+{
+	None, run, walk
+}
+
 
 public class Zombie : MonoBehaviour {
 	private CharacterController cc;

@@ -65,7 +65,7 @@ public class GameSoundController : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
-		if(GameData.gameState != GameState.BattleCamp)
+		if(GameData.gameState != GameState.GAMEPLAY)
 		{
 			if(hjAudio.isPlaying)	
 			{

@@ -102,7 +102,7 @@ public class GameSoundController2 : MonoBehaviour {
 	{
 		PlayRadioTime = Time.time;
 		if(!GameData.isSound)return;
-		if(GameData.gameState != GameState.BattleCamp)return;
+		if(GameData.gameState != GameState.GAMEPLAY)return;
 		
 		radioAudio.clip = radio[Random.Range(0,radio.Length)];
 		radioAudio.Play();
@@ -117,7 +117,7 @@ public class GameSoundController2 : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if(GameData.gameState == GameState.BattleCamp)
+		if(GameData.gameState == GameState.GAMEPLAY)
 		{
 			if(menuSoundAudio.isPlaying)
 			{
