@@ -49,10 +49,10 @@ public static class Scene
 		Label("RateText", rate.rateObj, "Enjoying the game? Rate it!");
 
 		Joystick js = Touches();
-		Hud(player, js);
+		GameObject play = Hud(player, js);
 
 		OverLineFire over = Obj("Over").AddComponent<OverLineFire>();
-		over.overObj = Obj("GameOver", over.gameObject, 0, 0, 0, false);
+		over.overObj = Obj("GameOver", play, 0, 0, 0, false);
 		over.resultLabel = Label("ResultLabel", over.overObj, "");
 		over.coinsLabel = Label("RewardLabel", over.overObj, "");
 		over.killsLabel = Label("KillsLabel", over.overObj, "");
@@ -394,7 +394,7 @@ public static class Scene
 
 	// ---- the HUD (PlayLineFire) ----
 
-	static void Hud (GameObject player, Joystick js)
+	static GameObject Hud (GameObject player, Joystick js)
 	{
 		GameObject root = Obj("HUD");
 		PlayLineFire p = root.AddComponent<PlayLineFire>();
@@ -422,5 +422,6 @@ public static class Scene
 		p.level = Label("LevelLabel", Obj("LevelBox", play), "");
 		p.yd = Obj("Hint", play);
 		Label("HintText", p.yd, "Swipe to aim, tap the sight to zoom");
+		return play;
 	}
 }

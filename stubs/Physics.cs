@@ -95,17 +95,21 @@ namespace UnityEngine
 		public Vector3 velocity;
 		public bool useGravity = true;
 		List<Collider> touching;
+		bool resting;
 
-		public void AddForce(Vector3 force) => velocity += force / mass * Engine.frameTime;
+		public void AddForce(Vector3 force) { velocity += force / mass * Engine.frameTime; resting = false; }
 
+		// Falls and moves; a new contact stops it, and it rests there until a force moves it again.
 		internal void Step(float dt) {
 			touching = touching ?? Touching();
+			if (resting) return;
 			if (useGravity) velocity.y -= 9.81f * dt;
 			transform.position += velocity * dt;
 			var now = Touching();
 			foreach (var o in now)
 				if (!touching.Contains(o)) {
 					velocity = Vector3.zero;
+					resting = true;
 					Engine.Send(go, "OnCollisionEnter", new Collision(o), SendMessageOptions.DontRequireReceiver);
 					Engine.Send(o.go, "OnCollisionEnter", new Collision(go.GetComponent<Collider>()), SendMessageOptions.DontRequireReceiver);
 				}
