@@ -315,7 +315,8 @@ public static class Scene
 		s.weaponObj = Obj("WeaponPanel", panel);
 		s.settingObj = Obj("SettingPanel", panel);
 		s.shopObj = Obj("ShopPanel", panel);
-		s.mapObj = Obj("MapPanel", panel);
+		// beside the store panel, not in it: ShowStore hides it before it turns the store panel on recursively
+		s.mapObj = Obj("MapPanel", root, 0, 0, 0, false);
 		s.rankObj = Obj("RankPanel", panel);
 		s.sensitivity = Slider("SensitivitySlider", s.settingObj, 0.47f, root, "OnSensitivity");
 		s.sensitivityLabel = Label("SensitivityLabel", s.settingObj, "Adjust Sensitivity:");
