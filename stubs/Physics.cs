@@ -99,9 +99,12 @@ namespace UnityEngine
 
 		public void AddForce(Vector3 force) { velocity += force / mass * Engine.frameTime; resting = false; }
 
-		// Falls and moves; a new contact stops it, and it rests there until a force moves it again.
+		// Falls and moves; a new contact stops it, and it rests there (or where it lay still when added) until a force moves it again.
 		internal void Step(float dt) {
-			touching = touching ?? Touching();
+			if (touching == null) {
+				touching = Touching();
+				resting = touching.Count > 0 && velocity == Vector3.zero;
+			}
 			if (resting) return;
 			if (useGravity) velocity.y -= 9.81f * dt;
 			transform.position += velocity * dt;
