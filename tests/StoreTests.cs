@@ -98,6 +98,11 @@ public class StoreTests : GameTest
 		Assert.Equal("1000", Label("CoinsCount"));
 		Assert.Equal("6/6", Label("KillCount"));
 		Assert.Contains("[android] com.gamemenu.engine.SDK.onHideBanner", Output());
+		// a second round on map 2: the old map gone, the enemies on the new map's points
+		GameData.mapBActivate[1] = true;
+		Do("wait 0.1", "send HUD ResponsePlayBtn BackBtn", "send Store ResponseStoreBtn MapBtn", "send Store ResponseStoreBtn Map2", "send Store ResponseStoreBtn PlayBtn", "wait 0.1");
+		Assert.Null(Obj("Map1(Clone)"));
+		Assert.All(GangsterCS.gangsterPoints, p => Assert.Equal("GangstersPoint2", p.tag));
 	}
 
 	// job 5
