@@ -121,6 +121,15 @@ public static class Scene
 		return box;
 	}
 
+	// a standing person's collider: 1.8 m tall, 0.4 m radius
+	static void Body (GameObject go)
+	{
+		CharacterController cc = go.AddComponent<CharacterController>();
+		cc.center = new Vector3(0, 0.9f, 0);
+		cc.radius = 0.4f;
+		cc.height = 1.8f;
+	}
+
 	static AudioClip[] Clips (string name, int count, float length)
 	{
 		AudioClip[] clips = new AudioClip[count];
@@ -207,10 +216,7 @@ public static class Scene
 		GameObject p = Obj("_Player");
 		p.tag = "Player";
 		p.layer = 8;
-		CharacterController cc = p.AddComponent<CharacterController>();
-		cc.center = new Vector3(0, 0.9f, 0);
-		cc.radius = 0.4f;
-		cc.height = 1.8f;
+		Body(p);
 		p.AddComponent<Player>();
 		Obj("towardto", p, 0, 1.6f, 0);
 		GameObject cam = Obj("Main Camera", p, 0, 1.7f, 0);
@@ -232,10 +238,7 @@ public static class Scene
 		GameObject g = Obj(name);
 		g.tag = "Gangsters";
 		g.layer = 9;
-		CharacterController cc = g.AddComponent<CharacterController>();
-		cc.center = new Vector3(0, 0.9f, 0);
-		cc.radius = 0.4f;
-		cc.height = 1.8f;
+		Body(g);
 		g.AddComponent<NavMeshAgent>();
 		g.AddComponent<Animation>();
 		return g;
