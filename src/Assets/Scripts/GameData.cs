@@ -82,12 +82,7 @@ public class GameData
 
 	public static int Buy(string kind, int price)
 	{
-		if (coinCount < price)
-		{
-			return 0;
-		}
-		saveCoinCount(coinCount - price);
-		return 1;
+		return ClickBuy(1, price);
 	}
 
 	public static int ClickBuy(int count, int price)

@@ -21,7 +21,6 @@ public class GameSniper : MonoBehaviour
 	{
 		GangsterCS.gangsterPoints = null;
 		GangsterCS.hidePoints = null;
-		GangsterCS.ResetGangster();
 		GameData.kills = 0;
 		GameData.rewardCoins = 0;
 		GameData.getScore = 0;
