@@ -23,7 +23,6 @@ public abstract class GameTest : IDisposable
 		{
 			f.Key.SetValue(null, f.Value is Array ? ((Array)f.Value).Clone() : f.Value);
 		}
-		UnityEngine.Random.seed = 1;
 		Scene.Build();
 		Engine.Run(Engine.frameTime);
 	}
@@ -60,7 +59,7 @@ public abstract class GameTest : IDisposable
 
 	protected static GameObject Obj (string name)
 	{
-		return Engine.sceneObjects.Find(g => g.name == name && g.activeInHierarchy) ?? Engine.sceneObjects.Find(g => g.name == name);
+		return Commands.Find(name);
 	}
 
 	protected static string Label (string name)
