@@ -99,7 +99,7 @@ namespace UnityEngine
 
 		public void AddForce(Vector3 force) { velocity += force / mass * Engine.frameTime; resting = false; }
 
-		// Falls and moves; a new contact stops it, and it rests there (or where it lay still when added) until a force moves it again.
+		// Falls and moves; a new contact stops it (landing on top of what it falls on), and it rests there (or where it lay still when added) until a force moves it again.
 		internal void Step(float dt) {
 			if (touching == null) {
 				touching = Touching();
@@ -111,6 +111,7 @@ namespace UnityEngine
 			var now = Touching();
 			foreach (var o in now)
 				if (!touching.Contains(o)) {
+					if (velocity.y < 0) { o.Box(out _, out var top); go.GetComponent<Collider>().Box(out var low, out _); transform.position += new Vector3(0, Math.Max(0, top.y - low.y), 0); }
 					velocity = Vector3.zero;
 					resting = true;
 					Engine.Send(go, "OnCollisionEnter", new Collision(o), SendMessageOptions.DontRequireReceiver);
@@ -131,7 +132,7 @@ namespace UnityEngine
 		internal override Component Copy() { var r = (Rigidbody)base.Copy(); r.touching = null; return r; }
 	}
 
-	// Goes straight to its destination at its speed, turned (yaw) to where it goes.
+	// Goes straight across the ground to its destination at its speed, keeping its height, turned (yaw) to where it goes.
 	public sealed class NavMeshAgent : Behaviour
 	{
 		public float speed = 3.5f;
@@ -139,15 +140,15 @@ namespace UnityEngine
 		bool going;
 
 		public Vector3 destination { get => dest; set => SetDestination(value); }
-		public bool SetDestination(Vector3 target) { dest = target; return going = true; }
+		public bool SetDestination(Vector3 target) { dest = new Vector3(target.x, transform.position.y, target.z); return going = true; }
 		public void Stop() => going = false;
 
 		internal void Move(float dt) {
 			var p = transform.position;
-			var d = dest - p;
+			var d = new Vector3(dest.x - p.x, 0, dest.z - p.z);
 			float m = d.magnitude, step = speed * dt;
 			if (!going || m < 1e-5f) return;
-			transform.position = step >= m ? dest : p + d * (step / m);
+			transform.position = step >= m ? new Vector3(dest.x, p.y, dest.z) : p + d * (step / m);
 			if (d.x * d.x + d.z * d.z > 1e-10f) transform.rotation = Quaternion.LookRotation(new Vector3(d.x, 0, d.z));
 		}
 	}

@@ -83,12 +83,12 @@ public class EnemyTests : GameTest
 		Assert.True(Player.lifeValue < 100);
 	}
 
-	// 20: the zombie walks to the player and attacks only up close
+	// 20: the zombie walks on the ground to the squatting player and attacks only up close
 	[Fact]
 	public void ZombieWalksToPlayerAndAttacks ()
 	{
 		StartRound();
-		Do("wait 0.02", "send Gangster(Clone) ApplyDamage true");
+		Do("wait 0.02", "send Gangster(Clone) ApplyDamage true", "send HUD ResponsePlayBtn ShootBtn");
 		GameObject z = Obj("Zombie(Clone)"), p = Obj("_Player");
 		Assert.True(Dist(z, p) > 15);
 		while (Dist(z, p) > 2 && Time.time < 15)
@@ -99,6 +99,7 @@ public class EnemyTests : GameTest
 		Assert.DoesNotContain("zombie_attack", Output());
 		Do("wait 3");
 		Assert.True(Dist(z, p) < 1.5f);
+		Assert.Equal(0f, z.transform.position.y);
 		Assert.Equal(ZombieState.Fighting, z.GetComponent<Zombie>().zState);
 		Assert.True(Player.lifeValue < 100);
 		Assert.Contains("[sound] Zombie(Clone) plays zombie_attack", Output());
