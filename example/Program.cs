@@ -78,7 +78,7 @@ public static class Commands
 		}
 	}
 
-	// the scene object of that name: the first active one, else the first inactive one
+	// the scene object of that name: the first active one not lying dead, else the first active one, else the first inactive one
 	public static GameObject Find (string name)
 	{
 		GameObject found = null;
@@ -86,11 +86,11 @@ public static class Commands
 		{
 			if (go && go.name == name)
 			{
-				if (go.activeInHierarchy)
+				if (go.activeInHierarchy && go.tag != "GangstersDeath")
 				{
 					return go;
 				}
-				if (!found)
+				if (!found || go.activeInHierarchy && !found.activeInHierarchy)
 				{
 					found = go;
 				}
@@ -311,7 +311,7 @@ public static class Commands
 		}
 		if (v is float)
 		{
-			return ((float)v).ToString("0.###", inv);
+			return (Math.Round((float)v, 3) + 0).ToString("0.###", inv); // + 0: no "-0"
 		}
 		if (v is Vector3)
 		{

@@ -340,7 +340,7 @@ public static class Scene
 
 		GameObject wp = s.weaponObj;
 		WeaponLineFire w = Obj("WeaponStore").AddComponent<WeaponLineFire>();
-		w.coins = Label("WeaponCoins", wp, "");
+		w.coins = s.coins;
 		w.weaponsObjs = new GameObject[8];
 		for (int i = 0; i < 8; i++)
 		{

@@ -14,9 +14,9 @@ public class StoreTests : GameTest
 	{
 		Do("send Store ResponseStoreBtn CoinsBtn");
 		Assert.Equal(GameState.GAMESHOP, GameData.gameState);
-		Assert.True(Active("ShopPanel") && Active("StorePanel"));
+		Assert.True(Active("ShopPanel") && Active("StorePanel") && Active("StoreCoins"));
 		Assert.False(Active("MapPanel") || Active("SettingPanel") || Active("WeaponPanel") || Active("RankPanel"));
-		Assert.Equal("1000", Label("WeaponCoins"));
+		Assert.Equal("1000", Label("StoreCoins"));
 		Do("send Store ResponseStoreBtn SettingsBtn");
 		Assert.Equal(GameState.GAMESETTING, GameData.gameState);
 		Assert.True(Active("SettingPanel"));
@@ -185,7 +185,7 @@ public class StoreTests : GameTest
 		Assert.Equal(15, GameData.gunsBulletsClip[1]);
 		Assert.Equal(15, PlayerPrefs.GetInt("gunsBulletsClip1"));
 		Assert.Equal("15/X", Label("BulletCount2"));
-		Assert.Equal("0", Label("WeaponCoins"));
+		Assert.Equal("0", Label("StoreCoins"));
 		GameData.coinCount = 349;
 		Do("send WeaponStore ResponseWeaponsBtn W_Pre", "send WeaponStore ResponseWeaponsBtn BuyBullet4");
 		Assert.Equal(349, GameData.coinCount);
@@ -214,7 +214,7 @@ public class StoreTests : GameTest
 		Assert.Equal(1, PlayerPrefs.GetInt("gunBActivate2"));
 		Assert.False(Active("Lock3"));
 		Assert.True(Active("Equip3"));
-		Assert.Equal("500", Label("WeaponCoins"));
+		Assert.Equal("500", Label("StoreCoins"));
 		Assert.Equal(2, GameData.curSelectedGun);
 		Assert.Equal(2, GameData.curSelectedJiQiang);
 		Assert.Equal("Equiped", Label("EquipLabel3"));
