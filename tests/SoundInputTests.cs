@@ -168,6 +168,11 @@ public class SoundInputTests : GameTest
 		Assert.Contains("GameSound2 plays radio_chatter", o);
 		Do("send HUD ResponsePlayBtn BackBtn", "wait 0.1");
 		Assert.Contains("GameSound2 plays menu_music", Output());
+		GameData.isSound = false;
+		Do("wait 0.1");
+		GameData.isSound = true;
+		Do("wait 0.1");
+		Assert.Contains("GameSound2 plays menu_music", Output());
 	}
 
 	[Fact]

@@ -143,6 +143,10 @@ public class GameSoundController2 : MonoBehaviour {
 			{	
 				menuSoundAudio.Play();
 			}
+			else if(!GameData.isSound)
+			{
+				menuSoundAudio.Stop();
+			}
 		}
 	}
 	
@@ -164,6 +168,7 @@ public class GameSoundController2 : MonoBehaviour {
 	
 	public void PlayNiceSound()
 	{
+		if(!GameData.isSound)return;
 		niceAudio.clip = nices[Random.Range(0,nices.Length)];                   
 		niceAudio.Play();
 	}
