@@ -200,6 +200,10 @@ public class GangsterCS : MonoBehaviour
 		{
 			if(gState == GangsterStateCS.Idle || gState == GangsterStateCS.ReadyFight)
 			{
+				if(gState == GangsterStateCS.ReadyFight)
+				{
+					hasHideGCount--;
+				}
 				gState = GangsterStateCS.Fighting;
 				hasFightingGCount++;
 			}
@@ -400,7 +404,7 @@ public class GangsterCS : MonoBehaviour
 			randomWalkTarget = null;
 		}
 		
-		if(FindPlayer())
+		if(!Player.bGameOver && FindPlayer())
 		{
 			Vector3 fwd = transform.TransformDirection (Vector3.forward); 
 			Vector3 toOther = towardPlayer.position - transform.position;
@@ -570,7 +574,7 @@ public class GangsterCS : MonoBehaviour
 		case GangsterStateCS.Die:
 			if(gDie == DIECS.None)
 			{
-				gDie = (DIECS)Random.Range((int)DIECS.die,(int)DIECS.die4);
+				gDie = (DIECS)Random.Range((int)DIECS.die,(int)DIECS.die4+1);
 				PlayDie2();
 				
 			}
@@ -825,7 +829,7 @@ public class GangsterCS : MonoBehaviour
 		
 		Vector3 tempEu2;
 		tempEu2 = transform.eulerAngles;
-		tempEu2.x = tempEu.z = 0;
+		tempEu2.x = tempEu2.z = 0;
 		transform .eulerAngles = tempEu2;
 	}
 	
@@ -845,7 +849,7 @@ public class GangsterCS : MonoBehaviour
 		Vector3 dir = tempEu - transform.rotation.eulerAngles;
 		
 		tempEu2 = transform.eulerAngles;
-		tempEu2.x = dir.z = 0;
+		tempEu2.x = tempEu2.z = 0;
 		transform .eulerAngles = tempEu2;
 	
 		if(Mathf.Abs(dir.y) > 0.2f)
@@ -944,6 +948,18 @@ public class GangsterCS : MonoBehaviour
 		{
 			if(gState != GangsterStateCS.Fighting)
 			{
+				if(gState == GangsterStateCS.Hide || gState == GangsterStateCS.ReadyFight)
+				{
+					hasHideGCount--;
+				}
+				else if(gState == GangsterStateCS.RandomWalk)
+				{
+					hasRandomWalkGCount--;
+				}
+				if(gState != GangsterStateCS.FindingPlayer && gState != GangsterStateCS.Reload)
+				{
+					hasFightingGCount++;
+				}
 				gState = GangsterStateCS.Fighting;
 			}
 

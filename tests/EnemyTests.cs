@@ -105,12 +105,19 @@ public class EnemyTests : GameTest
 		Assert.Contains("[sound] Zombie(Clone) plays zombie_attack", Output());
 	}
 
-	// 21: a hit shows the blood left and plays the hit sound; a body kill pays coins, a headshot (zombie, gangster) 1.3x with "Headshot!"
+	// 21: a hit shows the blood left and plays the hit sound; a body kill pays coins, a headshot (zombie, gangster) 1.3x with "Headshot!";
+	// a hit enemy fights, and the wave's counts move it from hiding to fighting
 	[Fact]
 	public void EnemyHitAndKilled ()
 	{
 		StartRound();
-		Do("wait 0.1");
+		Do("wait 0.02");
+		Assert.Equal(ZombieState.Hide, Obj("Zombie(Clone)").GetComponent<Zombie>().zState);
+		Do("send Zombie(Clone) ApplyDamage false");
+		Assert.Equal(ZombieState.Fighting, Obj("Zombie(Clone)").GetComponent<Zombie>().zState);
+		Assert.Equal(2, GangsterCS.hasFightingGCount);
+		Assert.Equal(0, GangsterCS.hasHideGCount);
+		Do("wait 0.08");
 		int coins = GameData.coinCount;
 		Output();
 		Do("send Gangster(Clone) ApplyDamage false");

@@ -166,6 +166,9 @@ public class Zombie : MonoBehaviour {
 		
 		if(GangsterCS.hasFightingGCount<GangsterCS.fightingGCount){
 			if(zState==ZombieState.Idle||zState==ZombieState.ReadyFight){
+				if(zState==ZombieState.ReadyFight){
+					GangsterCS.hasHideGCount--;
+				}
 				zState=ZombieState.Fighting;
 				
 				GangsterCS.hasFightingGCount++;
@@ -243,6 +246,8 @@ public class Zombie : MonoBehaviour {
 					zFighting=  FIGHTINGZB.None;
 					
 					findingPlayerCount=0;
+					
+					starTime=0;
 				}
 			break;
 			case FINDINGPLAYERZB.walk:
@@ -264,6 +269,8 @@ public class Zombie : MonoBehaviour {
 					zFighting=  FIGHTINGZB.None;
 					
 					findingPlayerCount=0;
+					
+					starTime=0;
 				}
 			break;
 		}
@@ -318,7 +325,7 @@ public class Zombie : MonoBehaviour {
         if (Vector3.Distance(transform.position, man.destination) < 1.6f) {
             randomWalkTarget = null;
         }
-        if (bSeePlayer() == true) {
+        if (!Player.bGameOver && bSeePlayer() == true) {
             zState = ZombieState.Fighting;
 
             GangsterCS.hasFightingGCount++;
@@ -680,6 +687,14 @@ public class Zombie : MonoBehaviour {
 	public void  ApplyDamage (bool bHitHead){
 		if(!(zState==ZombieState.Die)){
 			if(zState!=ZombieState.Fighting){
+				if(zState==ZombieState.Hide||zState==ZombieState.ReadyFight){
+					GangsterCS.hasHideGCount--;
+				}else if(zState==ZombieState.RandomWalk){
+					GangsterCS.hasRandomWalkGCount--;
+				}
+				if(zState!=ZombieState.FindingPlayer){
+					GangsterCS.hasFightingGCount++;
+				}
 				zState=ZombieState.Fighting;
 			}
 			
