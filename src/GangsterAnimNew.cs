@@ -39,6 +39,7 @@ public class GangsterAnimNew : MonoBehaviour {
     public void playAnimByName(string animName)
     {
         preAimName = animName;
+        bReload = false;
         if (animName.StartsWith("death") || animName.Contains("reload"))
         {
             if (animName.Contains("reload"))

@@ -94,7 +94,7 @@ public class PlayLineFire : MonoBehaviour {
     {
         if (count <= 0)
         {
-            if (Time.time - timeS > 0.5f)
+            if (Time.time - timeS > 0.5f || timeS == Time.time)
             {
                 timeS = Time.time;
                 if (ss.color == Color.white)

@@ -168,6 +168,7 @@ public class StoreLineFire : MonoBehaviour {
                 PlayLineFire.playLineFireScript.updatePlayData();
                 AndroidJavaClass m_cls = new AndroidJavaClass("com.gamemenu.engine.SDK");
                 m_cls.CallStatic("onHideBanner");
+                m_cls.Dispose();
             }
             else
             {
@@ -186,6 +187,7 @@ public class StoreLineFire : MonoBehaviour {
             MenuLineFire.menuLineFireScript.ShowMenu();
             AndroidJavaClass m_cls = new AndroidJavaClass("com.gamemenu.engine.SDK");
             m_cls.CallStatic("onGameMenuHome");
+            m_cls.Dispose();
             return;
         }
         if ("RankBtn".Equals(btnname))
@@ -198,6 +200,7 @@ public class StoreLineFire : MonoBehaviour {
 
             AndroidJavaClass m_cls = new AndroidJavaClass("com.gamemenu.engine.SDK");
             m_cls.CallStatic("onShowMore");
+            m_cls.Dispose();
             return;
         }
         if ("SniperBtn".Equals(btnname))
@@ -205,6 +208,7 @@ public class StoreLineFire : MonoBehaviour {
 
             AndroidJavaClass m_cls = new AndroidJavaClass("com.gamemenu.engine.SDK");
             m_cls.CallStatic("onShowMore");
+            m_cls.Dispose();
             return;
         }
         switch (GameData.gameState)
@@ -250,24 +254,28 @@ public class StoreLineFire : MonoBehaviour {
                 {
                     AndroidJavaClass m_cls = new AndroidJavaClass("com.gamemenu.engine.SDK");
                     m_cls.CallStatic("onShowMore");
+                    m_cls.Dispose();
                     return;
                 }
                 if ("ACHV".Equals(btnname))
                 {
                     AndroidJavaClass m_cls = new AndroidJavaClass("com.gamemenu.engine.SDK");
                     m_cls.CallStatic("onShowMore");
+                    m_cls.Dispose();
                     return;
                 }
                 if (btnname.StartsWith("LevelBtn"))
                 {
                     AndroidJavaClass m_cls = new AndroidJavaClass("com.gamemenu.engine.SDK");
                     m_cls.CallStatic("onShowMore");
+                    m_cls.Dispose();
                     return;
                 }
                 if (btnname.StartsWith("CustomlBtn"))
                 {
                     AndroidJavaClass m_cls = new AndroidJavaClass("com.gamemenu.engine.SDK");
                     m_cls.CallStatic("onShowMore");
+                    m_cls.Dispose();
                     return;
                 }
                 break;

@@ -59,10 +59,11 @@ namespace UnityEngine
 	}
 
 	// No Android here: a call prints the class and method.
-	public class AndroidJavaClass
+	public class AndroidJavaClass : IDisposable
 	{
 		string cls;
 		public AndroidJavaClass(string className) { cls = className; }
 		public void CallStatic(string methodName, params object[] args) => Console.WriteLine("[android] " + cls + "." + methodName);
+		public void Dispose() { }
 	}
 }

@@ -135,6 +135,7 @@ public class GameSoundController : MonoBehaviour {
 	
 	public void PlayGDie()
 	{
+        if(!GameData.isSound)return;
 		if(dieAudio.isPlaying)return;
 		dieAudio.clip = dieClips[Random.Range(0,dieClips.Length)];
 		dieAudio.Play();
