@@ -154,7 +154,7 @@ public class FingerEvent : MonoBehaviour
 
     void FingerGestures_OnFingerMove(DragGesture gesture)
     {
-		if (!GameSniper.playerController|| GameData.gameState != GameState.GAMEPLAY) {
+		if (!bFingerMoveEnable || !GameSniper.playerController|| GameData.gameState != GameState.GAMEPLAY) {
 			return;
 		}
 		
