@@ -205,8 +205,9 @@ public class SoundInputTests : GameTest
 
 		// FingerMoveDisable stops the turn until the drag ends; so does a drag begun on the joystick side
 		yaw = GameSniper.player.rotation;
-		Do("send FingerEvent FingerMoveDisable", "touch 700 400 Began", "wait 0.02", "touch 760 380 Moved", "wait 0.02", "touch 760 380 Ended", "wait 0.02",
-			"touch 400 400 Began", "wait 0.02", "touch 700 400 Moved", "wait 0.02", "touch 700 400 Ended", "wait 0.02");
+		Do("send FingerEvent FingerMoveDisable");
+		Drag();
+		Do("touch 400 400 Began", "wait 0.02", "touch 700 400 Moved", "wait 0.02", "touch 700 400 Ended", "wait 0.02");
 		Assert.Equal(yaw, GameSniper.player.rotation);
 		Drag();
 		Assert.NotEqual(yaw, GameSniper.player.rotation);
